@@ -132,6 +132,28 @@ public partial class PluginsManager : MonoBehaviour, Velvovex.IEventPublisher {
     }
 
     /// <summary>
+    /// Adds a plugin: the component of that class on the plugins holder, added if missing,
+    /// registered once with an init delay of 0
+    /// </summary>
+    /// <param name="pluginClass">Plugin class.</param>
+    public void AddPlugin(string pluginClass){
+        var plugin = (IEventListener)pluginsHolder.GetComponent (pluginClass);
+        if (plugin == null) {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies ()) {
+                var type = assembly.GetType (pluginClass);
+                if (type != null) {
+                    plugin = (IEventListener)pluginsHolder.AddComponent (type);
+                    break;
+                }
+            }
+        }
+        if (plugin != null && !plugins.Contains (plugin)) {
+            plugins.Add (plugin);
+            initDelays.Add (0);
+        }
+    }
+
+    /// <summary>
     /// Removes a plugin
     /// </summary>
     /// <param name="pluginClass">Plugin class.</param>

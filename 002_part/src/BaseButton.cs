@@ -263,3 +263,5 @@ private bool _ButtonOpen(ButtonType _btn_type){
     }
 public bool ButtonOpen = true;
 }
+
+public delegate void ButtonClickEvent(BaseButton sender);

@@ -34,7 +34,7 @@ void Start() {
            URLS_DOORS_SCREEN = new string[75];
             URLS_DOORS_SCREEN[0] = string.Empty + "http://cdn.example/doors/door_01.jpg";
             URLS_DOORS_SCREEN[1] = string.Empty + "http://cdn.example/doors/door_02.jpg";
-            URLS_DOORS_SCREEN[2] = string.Empty + "http://cdn.example/doors/door_01.jpg";
+            URLS_DOORS_SCREEN[2] = string.Empty + "http://cdn.example/doors/door_03.jpg";
             URLS_DOORS_SCREEN[3] = string.Empty + "http://cdn.example/doors/door_04.jpg";
             URLS_DOORS_SCREEN[4] = string.Empty + "http://cdn.example/doors/door_05.jpg";
             URLS_DOORS_SCREEN[5] = string.Empty + "http://cdn.example/doors/door_06.jpg";

@@ -55,3 +55,5 @@ public new string tag;
 		}
 	}
 }
+
+public delegate void Detaction(DetactionOb sender);

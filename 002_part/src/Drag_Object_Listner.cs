@@ -154,3 +154,5 @@ public class Drag_Object_Listner : MonoBehaviour
         }
     }
 }
+
+public delegate void EndEvent(Drag_Object_Listner sender);

@@ -58,3 +58,16 @@ public class ScreenAligner : MonoBehaviour {
         Start();
     }
 }
+
+public enum ScreenAlignType
+{
+    TopLeft,
+    TopCenter,
+    TopRight,
+    LeftCenter,
+    Center,
+    RightCenter,
+    BottomLeft,
+    BottomCenter,
+    BottomRight
+}

@@ -40,3 +40,10 @@ public class ScreenStretcher : MonoBehaviour
 	    Start();
 	}
 }
+
+public enum ScreenStretchType
+{
+    Horizontal,
+    Vertical,
+    Both
+}

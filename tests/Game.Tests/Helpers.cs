@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from a fresh scene built by the example, one frame run, on the menu.
+public abstract class GameTest : IDisposable
+{
+    protected readonly Scene Scene;
+
+    protected GameTest()
+    {
+        EngineHost.Reset();
+        Scene = Scene.Build();
+        EngineHost.Frame();
+    }
+
+    public void Dispose()
+    {
+        EngineHost.Reset();
+    }
+
+    // An empty door prefab, held inactive as the scene holds prefabs.
+    protected GameObject Prefab()
+    {
+        return Scene.Obj("door_test", Scene.Prefabs);
+    }
+
+    // Makes the prefab the only level, loads it into the game and runs a frame; returns DoorsAction.
+    protected GameObject Load(GameObject prefab)
+    {
+        LevelManager.Instance.Doors.Clear();
+        LevelManager.Instance.Doors.Add(prefab);
+        ScreenManager.Instance.LevelChangeOff();
+        LevelManager.Instance.LoadLevel(1);
+        EngineHost.Frame();
+        return LevelManager.Instance.DoorsAction;
+    }
+
+    public static GameObject Child(GameObject root, string name)
+    {
+        foreach (Transform t in Descendants(root.transform))
+            if (t.gameObject.name == name) return t.gameObject;
+        return null;
+    }
+
+    static System.Collections.Generic.IEnumerable<Transform> Descendants(Transform t)
+    {
+        yield return t;
+        for (int i = 0; i < t.childCount; i++)
+            foreach (Transform d in Descendants(t.GetChild(i))) yield return d;
+    }
+
+    public static T Child<T>(GameObject root, string name)
+    {
+        return Child(root, name).GetComponent<T>();
+    }
+
+    // True while the door's leaf plays its opening animation.
+    public static bool Opening(BaseButton door)
+    {
+        return door.transform.GetChild(0).GetComponent<Animation>().isPlaying;
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++) EngineHost.Frame();
+    }
+
+    // What the game printed while the action ran.
+    public static string Output(Action action)
+    {
+        TextWriter before = Console.Out;
+        StringWriter writer = new StringWriter();
+        Console.SetOut(writer);
+        try { action(); }
+        finally { Console.SetOut(before); }
+        return writer.ToString();
+    }
+}
