@@ -134,10 +134,10 @@ public class DragLevel : MonoBehaviour
         // directly.
         target2.transform.localPosition = new Vector3(target1.transform.localPosition.x + 640, target1.transform.localPosition.y, target1.transform.localPosition.z);
         target3.transform.localPosition = new Vector3(target2.transform.localPosition.x + 640, target2.transform.localPosition.y, target2.transform.localPosition.z);
-        // Clamps at page two: target2 is kept from going more than one page left of the start.
-        if (target2.transform.localPosition.x < startposition.x - 640)
+        // Clamps at page two: target1 is kept from going more than one page left of the start.
+        if (target1.transform.localPosition.x < startposition.x - 640)
         {
-            target2.transform.localPosition = new Vector3(startposition.x - 640, target1.transform.localPosition.y, target1.transform.localPosition.z);
+            target1.transform.localPosition = new Vector3(startposition.x - 640, target1.transform.localPosition.y, target1.transform.localPosition.z);
             speed = 0;
             UI_upTwoScreen();
         }

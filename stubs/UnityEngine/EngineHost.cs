@@ -54,14 +54,14 @@ namespace UnityEngine
                 if (routine != null) StartCoroutine((MonoBehaviour)c, routine);
             }
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour && c.started && Live(c)) Call(c, "Update", new object[0]);
+                if (c is MonoBehaviour && c.started && Live(c) && c.enabledFrame < frameCount) Call(c, "Update", new object[0]);
             foreach (Routine r in routines.ToArray())
             {
                 if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
                 else if (r.lastFrame < frameCount && time + 0.0001f >= r.waitUntil) Step(r);
             }
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour && c.started && Live(c)) Call(c, "OnGUI", new object[0]);
+                if (c is MonoBehaviour && c.started && Live(c) && c.enabledFrame < frameCount) Call(c, "OnGUI", new object[0]);
 
             Input.mouseDown = Input.mouseUp = false;
             Input.keys.Clear();
