@@ -77,7 +77,7 @@ public class Scene
         GameObject cam = Obj("Camera", root);
         cam.transform.localPosition = new Vector3(0, 0, -100);
         cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
+        cam.AddComponent<Camera>().orthographicSize = 1;
         levels.AntiClick = Obj("AntiClick", root);
         levels.AntiClick.transform.localPosition = new Vector3(0, 0, -50);
         levels.AntiClick.AddComponent<BoxCollider>().size = new Vector3(2000, 2000, 0);

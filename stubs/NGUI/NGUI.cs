@@ -4,6 +4,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+// Scales its object so that manualHeight units fill the height of a camera of orthographic size 1.
 public class UIRoot : MonoBehaviour
 {
     public static List<UIRoot> list = new List<UIRoot>();
@@ -12,6 +13,12 @@ public class UIRoot : MonoBehaviour
 
     void OnEnable() { list.Add(this); }
     void OnDisable() { list.Remove(this); }
+
+    void Update()
+    {
+        float size = 2f / manualHeight;
+        transform.localScale = new Vector3(size, size, size);
+    }
 }
 
 // Blank art: an atlas with no pictures in it.

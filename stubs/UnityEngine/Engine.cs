@@ -39,7 +39,7 @@ namespace UnityEngine
     // An orthographic camera: orthographicSize is half the height of the world it shows.
     public class Camera : Behaviour
     {
-        public float orthographicSize = 480;
+        public float orthographicSize = 5;
 
         public static Camera main
         {

@@ -93,7 +93,7 @@ public class Doors6Tests : GameTest
         Player.Click("Lever");
         Frames(15);
         Assert.Equal(300, parent.localPosition.y);
-        Assert.Equal(402, Child(door, "link1").transform.position.y);
+        Assert.Equal(402, InDoor(Child(door, "link1")).y, 3);
         Player.Click(Child(door, "Next"));
         Assert.True(ScreenLoader.instance.GetScreen("menu").activeSelf);
     }
@@ -320,7 +320,7 @@ public class Doors6Tests : GameTest
         Child(door, "Board").SendMessage("OnTriggerEnter", Child<BoxCollider>(door, "link2"));
         Frames(40);
         Assert.Equal(-350, Child(door, "parent1").transform.localPosition.y);
-        Assert.Equal(350, Child(door, "DoorPicture").transform.position.y);
+        Assert.Equal(350, InDoor(Child(door, "DoorPicture")).y, 3);
         Assert.True(Child<SpriteAnimation>(door, "Lever").Revers);
     }
 }

@@ -178,7 +178,7 @@ public class Doors8Tests : GameTest
         Player.Click("Big_btn");
         Child(door, "Weight_right").transform.localPosition = new Vector3(200, -100, 0);
         Frames(1);
-        Assert.Equal(200, Child(door, "leaf").transform.position.y);
+        Assert.Equal(200, InDoor(Child(door, "leaf")).y, 3);
         Hit("leaf", "det_door");
         Assert.True(Child<BaseButton>(door, "Next").ButtonOpen);
     }
@@ -311,6 +311,6 @@ public class Doors8Tests : GameTest
         Player.Click("Left_btn");
         Player.Click("Right_btn");
         Assert.True(Child<BaseButton>(door, "Next").ButtonOpen);
-        Assert.True(Child(door, "door_left").transform.position.x < -50);
+        Assert.True(InDoor(Child(door, "door_left")).x < -50);
     }
 }

@@ -58,6 +58,13 @@ public abstract class GameTest : IDisposable
         return Child(root, name).GetComponent<T>();
     }
 
+    // Where the object stands in the running door's units, through whatever parents it moved under.
+    public static Vector3 InDoor(GameObject go)
+    {
+        Transform door = LevelManager.Instance.DoorsAction.transform;
+        return (go.transform.position - door.position) / door.lossyScale.x;
+    }
+
     // True while the door's leaf plays its opening animation.
     public static bool Opening(BaseButton door)
     {
