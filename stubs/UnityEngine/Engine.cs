@@ -32,7 +32,6 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get { return EngineHost.time; } }
         public static float deltaTime { get { return EngineHost.FrameTime; } }
     }
 
@@ -111,7 +110,6 @@ namespace UnityEngine
                 {
                     best = d;
                     hitInfo.collider = box;
-                    hitInfo.distance = d;
                 }
             }
             return hitInfo.collider != null;

@@ -12,7 +12,7 @@ public class TestPlugin : IEventListener
     public override void HandleEvent(PluginEvent eventType, PluginsManager manager)
     {
         Got.Add(eventType);
-        Times.Add(Time.time);
+        Times.Add(EngineHost.time);
     }
 
     public override void DrawContent() { }
