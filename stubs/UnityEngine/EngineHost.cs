@@ -54,14 +54,14 @@ namespace UnityEngine
                 if (routine != null) StartCoroutine((MonoBehaviour)c, routine);
             }
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour && c.started && Live(c) && c.enabledFrame < frameCount) Call(c, "Update", new object[0]);
+                if (Running(c)) Call(c, "Update", new object[0]);
             foreach (Routine r in routines.ToArray())
             {
                 if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
                 else if (r.lastFrame < frameCount && time + 0.0001f >= r.waitUntil) Step(r);
             }
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour && c.started && Live(c) && c.enabledFrame < frameCount) Call(c, "OnGUI", new object[0]);
+                if (Running(c)) Call(c, "OnGUI", new object[0]);
 
             Input.mouseDown = Input.mouseUp = false;
             Input.keys.Clear();
@@ -143,6 +143,18 @@ namespace UnityEngine
             return !c.destroyed && c.gameObject.activeInHierarchy && (!(c is Behaviour) || ((Behaviour)c).enabled);
         }
 
+        // Updated this frame: started, live, and enabled before this frame began.
+        static bool Running(Component c)
+        {
+            return c is MonoBehaviour && c.started && Live(c) && c.enabledFrame < frameCount;
+        }
+
+        // Sends OnDisable to a script that was live until its object left the hierarchy.
+        static void Disabled(Component c)
+        {
+            if (c.awoken && (!(c is Behaviour) || ((Behaviour)c).enabled) && c is MonoBehaviour) Call(c, "OnDisable", new object[0]);
+        }
+
         // Calls a message by name on the most derived type that has it, private ones included.
         internal static object Call(Component c, string name, object[] args)
         {
@@ -213,7 +225,7 @@ namespace UnityEngine
             foreach (Component c in InOrder(go))
             {
                 if (active) Activate(c);
-                else if (c.awoken && !c.destroyed && (!(c is Behaviour) || ((Behaviour)c).enabled) && c is MonoBehaviour) Call(c, "OnDisable", new object[0]);
+                else if (!c.destroyed) Disabled(c);
             }
         }
 
@@ -271,7 +283,7 @@ namespace UnityEngine
                 {
                     go._activeSelf = false;
                     foreach (Component c in InOrder(go))
-                        if (c.awoken && (!(c is Behaviour) || ((Behaviour)c).enabled) && c is MonoBehaviour) Call(c, "OnDisable", new object[0]);
+                        Disabled(c);
                 }
                 if (go.transform._parent != null) go.transform._parent.children.Remove(go.transform);
                 MarkDestroyed(go);

@@ -32,11 +32,6 @@ public class Doors5Tests : GameTest
         return part;
     }
 
-    static void Set(object script, string field, object value)
-    {
-        script.GetType().GetField(field).SetValue(script, value);
-    }
-
     static void Move(GameObject door, string name, float x, float y)
     {
         Vector3 p = Child(door, name).transform.localPosition;

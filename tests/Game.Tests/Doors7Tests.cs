@@ -56,11 +56,6 @@ public class Doors7Tests : GameTest
         Player.Drag(go, x - p.x, y - p.y);
     }
 
-    static void Set(object script, string field, object value)
-    {
-        script.GetType().GetField(field).SetValue(script, value);
-    }
-
     [Fact]
     public void GUI_Door_39_FireInTheBoxBurnsThenTheKeyFalls()
     {

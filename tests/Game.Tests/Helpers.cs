@@ -71,6 +71,12 @@ public abstract class GameTest : IDisposable
         return door.transform.GetChild(0).GetComponent<Animation>().isPlaying;
     }
 
+    // Sets a script's public field by name, for fields numbered 1, 2, 3...
+    public static void Set(object script, string field, object value)
+    {
+        script.GetType().GetField(field).SetValue(script, value);
+    }
+
     public static void Frames(int count)
     {
         for (int i = 0; i < count; i++) EngineHost.Frame();
