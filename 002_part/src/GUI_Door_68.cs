@@ -49,6 +49,8 @@ public class GUI_Door_68 : MonoBehaviour {
 			if (ok && count>=3 )
 			{
 				Fire.OnFire();
+				Door.ButtonOpen = true;
+				Door.OpenDoor();
 			}
 		}
 	}

@@ -104,7 +104,7 @@ public class Doors9Tests : GameTest
     }
 
     [Fact]
-    public void GUI_Door_68_TiltsDropWoodsAndStoneLightsFire()
+    public void GUI_Door_68_TiltsDropWoodsAndStoneLightsFireThatOpensTheDoor()
     {
         GUI_Door_68 script = Level<GUI_Door_68>(out GameObject prefab);
         script.stone = Body("stone", prefab, -200, 0);
@@ -127,9 +127,15 @@ public class Doors9Tests : GameTest
         Player.Tilt(1, 0);
         Assert.True(woods.TrueForAll(Falls));
         Hit(Child(door, "Fire"), woods[0]);
+        Player.Click("Door");
+        Assert.False(Opens(door));
         Hit(Child(door, "stone"), Child(door, "big_stone"));
         Assert.True(Child(door, "bum").activeSelf);
         Assert.True(Child(door, "fire_on").activeSelf);
+        Assert.True(Opens(door));
+        EngineHost.Run(1.2f);
+        Player.Click("Door");
+        Assert.True(ScreenLoader.instance.GetScreen("menu").activeSelf);
     }
 
     [Fact]
