@@ -11,9 +11,7 @@ public class Doors4Tests : GameTest
         go.transform.localPosition = new Vector3(x, y, -1);
         go.AddComponent<BoxCollider>().size = new Vector3(100, 100, 0);
         go.AddComponent<UISprite>().spriteName = name;
-        UIDragObject drag = go.AddComponent<UIDragObject>();
-        drag.target = go.transform;
-        return drag;
+        return Draggable(go);
     }
 
     [Fact]

@@ -8,22 +8,12 @@ public class Doors5Tests : GameTest
     {
         GameObject go = Scene.Sprite(name, parent, name, x, y).gameObject;
         go.AddComponent<BoxCollider>().size = new Vector3(80, 80, 0);
-        UIDragObject drag = go.AddComponent<UIDragObject>();
-        drag.target = go.transform;
-        return drag;
+        return Draggable(go);
     }
 
     static Drag_Object_Listner Piece(string name, GameObject parent, float x, float y, float endX, float endY)
     {
-        UIDragObject drag = Draggable(name, parent, x, y);
-        Drag_Object_Listner piece = drag.gameObject.AddComponent<Drag_Object_Listner>();
-        piece.drag_script = drag;
-        piece.start_position = new Vector2(x, y);
-        piece.end_position = new Vector2(endX, endY);
-        piece.temp_positions = new List<Vector2>();
-        piece.padingOfend = 40;
-        piece.open_drag = true;
-        return piece;
+        return Listener(Draggable(name, parent, x, y), new Vector2(endX, endY), 40);
     }
 
     static T Anchor<T>(T part) where T : Component

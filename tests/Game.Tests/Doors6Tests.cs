@@ -12,9 +12,7 @@ public class Doors6Tests : GameTest
         BoxCollider box = go.AddComponent<BoxCollider>();
         box.size = new Vector3(80, 80, 0);
         box.center = new Vector3(0, -reach, 0);
-        UIDragObject drag = go.AddComponent<UIDragObject>();
-        drag.target = go.transform;
-        return drag;
+        return Draggable(go);
     }
 
     // Snaps to a spot when dropped, else goes back to its place.
@@ -22,13 +20,7 @@ public class Doors6Tests : GameTest
     {
         UIDragObject drag = Handle(name, parent, x, y);
         drag.gameObject.AddComponent<UISprite>();
-        Drag_Object_Listner piece = drag.gameObject.AddComponent<Drag_Object_Listner>();
-        piece.drag_script = drag;
-        piece.start_position = new Vector2(x, y);
-        piece.temp_positions = new List<Vector2>();
-        piece.padingOfend = 20;
-        piece.open_drag = true;
-        return piece;
+        return Listener(drag, new Vector2(0, 0), 20);
     }
 
     static bool Opened(GameObject door)

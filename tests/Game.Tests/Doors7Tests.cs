@@ -8,22 +8,14 @@ public class Doors7Tests : GameTest
     static Drag_Object_Listner Holder(string name, GameObject parent, float x, float y)
     {
         GameObject go = Scene.Button(name, parent, x, y, BaseButton.ButtonType.Default, 60).gameObject;
-        Drag_Object_Listner holder = go.AddComponent<Drag_Object_Listner>();
-        holder.drag_script = go.AddComponent<UIDragObject>();
-        holder.drag_script.target = go.transform;
-        holder.start_position = new Vector2(x, y);
-        holder.temp_positions = new List<Vector2>();
-        holder.padingOfend = 40;
-        holder.open_drag = true;
+        Drag_Object_Listner holder = Listener(Draggable(go), new Vector2(0, 0), 40);
         holder.open_end = false;
         return holder;
     }
 
     static SpriteAnimation Anim(GameObject go, bool active = true)
     {
-        if (go.GetComponent<UISprite>() == null) go.AddComponent<UISprite>().spriteName = "a";
-        SpriteAnimation anim = go.AddComponent<SpriteAnimation>();
-        anim.Frames = new List<string> { "a", "b", "c" };
+        SpriteAnimation anim = GameTest.Anim(go, "a", "b", "c");
         go.SetActive(active);
         return anim;
     }
@@ -50,6 +42,15 @@ public class Doors7Tests : GameTest
         return tap;
     }
 
+    // The rope that doors 39 and 40 burn, and the fire the player drags to it.
+    static void Rope(dynamic script, GameObject prefab)
+    {
+        script.Fire = Holder("Fire", prefab, 200, -250).gameObject;
+        script.Det = Scene.Obj("Det", prefab, 0, -75);
+        script.static_animation = Scene.Sprite("rope", prefab, "rope", 0, -75);
+        script._animation = Anim(Scene.Obj("burn", prefab, 0, -75), false);
+    }
+
     static void DragTo(GameObject go, float x, float y)
     {
         Vector3 p = go.transform.localPosition;
@@ -61,10 +62,7 @@ public class Doors7Tests : GameTest
     {
         GameObject prefab = Prefab();
         GUI_Door_39 script = prefab.AddComponent<GUI_Door_39>();
-        script.Fire = Holder("Fire", prefab, 200, -250).gameObject;
-        script.Det = Scene.Obj("Det", prefab, 0, -75);
-        script.static_animation = Scene.Sprite("rope", prefab, "rope", 0, -75);
-        script._animation = Anim(Scene.Obj("burn", prefab, 0, -75), false);
+        Rope(script, prefab);
         script.Key = Scene.Button("key39", prefab, 0, 200, BaseButton.ButtonType.Key).gameObject;
         GameObject door = Load(prefab);
         GameObject key = Child(door, "key39");
@@ -85,10 +83,7 @@ public class Doors7Tests : GameTest
     {
         GameObject prefab = Prefab();
         GUI_Door_40 script = prefab.AddComponent<GUI_Door_40>();
-        script.Fire = Holder("Fire", prefab, 200, -250).gameObject;
-        script.Det = Scene.Obj("Det", prefab, 0, -75);
-        script.static_animation = Scene.Sprite("rope", prefab, "rope", 0, -75);
-        script._animation = Anim(Scene.Obj("burn", prefab, 0, -75), false);
+        Rope(script, prefab);
         script.Box = Scene.Obj("Box", prefab, 0, 100);
         script.box_boss = Scene.Sprite("box_boss", script.Box, "box").gameObject;
         script.box_1 = Part("box_1", script.Box);
@@ -238,7 +233,7 @@ public class Doors7Tests : GameTest
         script.parentUP = Scene.Obj("platform", prefab, 150, 50);
         script.Mass = Scene.Sprite("Mass", prefab, "mass", 150, -200).gameObject;
         GameObject link = Scene.Button("Link", prefab, 150, -100).gameObject;
-        link.AddComponent<UIDragObject>().target = link.transform;
+        Draggable(link);
         script.Link = link.AddComponent<DragLink>();
         script.Link.Start_pos = new Vector2(150, -100);
         script.Link.End_pos = new Vector2(150, -200);
@@ -348,8 +343,7 @@ public class Doors7Tests : GameTest
         script.Fire_hold1 = Holder("hold1", prefab, 200, -250);
         script._animation1 = Anim(Scene.Obj("fire1", script.Fire_hold1.gameObject, 0, 40), false);
         script.det = Scene.Obj("det", prefab, -200, 100);
-        script.Wood = Scene.Button("Wood", prefab, 100, -150).gameObject.AddComponent<UIDragObject>();
-        script.Wood.target = script.Wood.transform;
+        script.Wood = Draggable(Scene.Button("Wood", prefab, 100, -150).gameObject);
         script.Wood.scale = new Vector3(0, 1, 0);
         GameObject door = Load(prefab);
         GameObject wood = Child(door, "Wood");
@@ -372,7 +366,7 @@ public class Doors7Tests : GameTest
         melt.ice = Scene.Sprite("ice", prefab, "ice", 0, 100);
         melt.ice.transform.localScale = new Vector3(150, 150, 1);
         melt.Des = Scene.Button("torch", prefab, 200, -250).gameObject;
-        melt.Des.AddComponent<UIDragObject>().target = melt.Des.transform;
+        Draggable(melt.Des);
         melt.Destoy_object = Anim(Scene.Obj("flame", melt.Des, 0, 40));
         GameObject door = Load(prefab);
         UISprite ice = Child<UISprite>(door, "ice");

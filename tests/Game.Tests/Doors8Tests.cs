@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -16,13 +15,6 @@ public class Doors8Tests : GameTest
         return go;
     }
 
-    static SpriteAnimation Anim(GameObject sprite, params string[] frames)
-    {
-        SpriteAnimation animation = sprite.AddComponent<SpriteAnimation>();
-        animation.Frames = new List<string>(frames);
-        return animation;
-    }
-
     static FireBig_ Fire(GameObject p, float x, float y)
     {
         FireBig_ fire = Scene.Obj("fire", p, x, y).AddComponent<FireBig_>();
@@ -35,28 +27,21 @@ public class Doors8Tests : GameTest
     {
         GameObject go = Scene.Sprite(name, p, name, x, y).gameObject;
         go.AddComponent<BoxCollider>().size = new Vector3(80, 80, 0);
-        Drag_Object_Listner drag = go.AddComponent<Drag_Object_Listner>();
-        (drag.drag_script = go.AddComponent<UIDragObject>()).target = go.transform;
-        drag.start_position = new Vector2(x, y);
-        drag.end_position = new Vector2(ex, ey);
-        drag.temp_positions = new List<Vector2>();
-        drag.padingOfend = 40;
-        drag.open_drag = true;
-        return drag;
+        return Listener(Draggable(go), new Vector2(ex, ey), 40);
     }
 
     static DetactionOb Grip(string name, GameObject p, float x, float y)
     {
         GameObject go = Scene.Button(name, p, x, y).gameObject;
         go.AddComponent<Rigidbody>();
-        go.AddComponent<UIDragObject>().target = go.transform;
+        Draggable(go);
         return go.AddComponent<DetactionOb>();
     }
 
     static void Hit(string detector, string other)
     {
         GameObject door = LevelManager.Instance.DoorsAction;
-        Child(door, detector).SendMessage("OnTriggerEnter", Child<BoxCollider>(door, other));
+        Hit(Child(door, detector), Child(door, other));
     }
 
     static void IceLevel(dynamic script, GameObject p, params string[] frames)

@@ -41,11 +41,6 @@ public class Doors9Tests : GameTest
         return go.GetComponent<Rigidbody>().useGravity;
     }
 
-    static void Hit(GameObject detector, GameObject other)
-    {
-        detector.SendMessage("OnTriggerEnter", other.GetComponent<BoxCollider>());
-    }
-
     // Player.Drag, the zone (a sibling) reached while held.
     static void DragInto(GameObject go, float dx, float dy, string zone)
     {
@@ -57,22 +52,6 @@ public class Doors9Tests : GameTest
         EngineHost.Frame();
         NGUIHost.TouchUp();
         EngineHost.Frame();
-    }
-
-    static SpriteAnimation Anim(GameObject go)
-    {
-        if (go.GetComponent<UISprite>() == null) go.AddComponent<UISprite>();
-        SpriteAnimation anim = go.AddComponent<SpriteAnimation>();
-        anim.Frames = new List<string> { "f1", "f2" };
-        return anim;
-    }
-
-    static UIDragObject Draggable(GameObject go, bool on = true)
-    {
-        UIDragObject drag = go.AddComponent<UIDragObject>();
-        drag.target = go.transform;
-        drag.enabled = on;
-        return drag;
     }
 
     static Spring Springy(GameObject go, int dy, bool activ)
@@ -98,7 +77,7 @@ public class Doors9Tests : GameTest
         FireBig_ fire = Scene.Obj("Fire", parent, 0, -150).AddComponent<FireBig_>();
         fire.gameObject.AddComponent<DetactionOb>();
         fire.Fire = Scene.Sprite("fire_off", fire.gameObject, "fire_off");
-        fire.fire_animation = Anim(Scene.Obj("fire_on", fire.gameObject));
+        fire.fire_animation = Anim(Scene.Obj("fire_on", fire.gameObject), "f1", "f2");
         fire.startFireOn = lit;
         return fire;
     }
@@ -110,7 +89,7 @@ public class Doors9Tests : GameTest
         script.stone = Body("stone", prefab, -200, 0);
         script.stone.AddComponent<DetactionOb>();
         Box("big_stone", prefab, 200, -250);
-        script.bum = Anim(Scene.Obj("bum", prefab, 200, -250));
+        script.bum = Anim(Scene.Obj("bum", prefab, 200, -250), "f1", "f2");
         script.bum.gameObject.SetActive(false);
         for (int i = 0; i < 3; i++) script.woods.Add(Body("wood", prefab, 100 * i - 100, 50));
         script.Fire = Fire(prefab, false);
@@ -150,7 +129,7 @@ public class Doors9Tests : GameTest
             GameObject wood = Body("wood" + i, prefab, -200, 100 * i - 250);
             wood.AddComponent<DetactionOb>().tag = "det";
             Draggable(wood, i == 0);
-            Anim(wood.transform.GetChild(0).gameObject);
+            Anim(wood.transform.GetChild(0).gameObject, "f1", "f2");
             script.woods.Add(wood);
             GameObject ash = Body("ash" + i, prefab, -200, 100 * i - 250);
             script.dets.Add(ash.AddComponent<DetactionOb>());
@@ -203,12 +182,12 @@ public class Doors9Tests : GameTest
     {
         GUI_Door_72 script = Level<GUI_Door_72>(out GameObject prefab);
         script.Lever = Scene.Button("Lever", prefab, -200, -250);
-        Anim(script.Lever.gameObject);
+        Anim(script.Lever.gameObject, "f1", "f2");
         script.Box = Springy(Box("Box", prefab, 100, 0), -1, false);
         script.Box.NameDet = "Bomb";
         script.Boom = Box("Bomb", prefab, 100, -200).AddComponent<DetactionOb>();
         script.Boom.tag = "Box";
-        script.boom_animation = Anim(script.Boom.gameObject);
+        script.boom_animation = Anim(script.Boom.gameObject, "f1", "f2");
         GameObject door = Load(prefab);
         GameObject box = Child(door, "Box"), bomb = Child(door, "Bomb");
 
@@ -318,12 +297,7 @@ public class Doors9Tests : GameTest
         end = Scene.Obj(name + "_end", parent, ex, 0);
         GameObject go = Scene.Button(name, parent, x, -150).gameObject;
         go.AddComponent<Animation>();
-        Drag_Object_Listner piece = go.AddComponent<Drag_Object_Listner>();
-        piece.drag_script = Draggable(go, false);
-        piece.start_position = new Vector2(x, -150);
-        piece.end_position = new Vector2(ex, 80);
-        piece.temp_positions = new List<Vector2>();
-        piece.open_drag = true;
+        Drag_Object_Listner piece = Listener(Draggable(go, false), new Vector2(ex, 80), 0);
         Springy(go, -1, true).enabled = false;
         return piece;
     }

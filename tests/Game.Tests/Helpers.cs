@@ -82,6 +82,42 @@ public abstract class GameTest : IDisposable
         for (int i = 0; i < count; i++) EngineHost.Frame();
     }
 
+    // Moves its own object while enabled.
+    public static UIDragObject Draggable(GameObject go, bool on = true)
+    {
+        UIDragObject drag = go.AddComponent<UIDragObject>();
+        drag.target = go.transform;
+        drag.enabled = on;
+        return drag;
+    }
+
+    // Listens to its drag: dropped within padding of end it stays there, else it goes back to where it stands now.
+    public static Drag_Object_Listner Listener(UIDragObject drag, Vector2 end, int padding)
+    {
+        Drag_Object_Listner piece = drag.gameObject.AddComponent<Drag_Object_Listner>();
+        piece.drag_script = drag;
+        piece.start_position = drag.transform.localPosition;
+        piece.end_position = end;
+        piece.temp_positions = new System.Collections.Generic.List<Vector2>();
+        piece.padingOfend = padding;
+        piece.open_drag = true;
+        return piece;
+    }
+
+    // Steps the object's UISprite, added if missing, through the frames.
+    public static SpriteAnimation Anim(GameObject go, params string[] frames)
+    {
+        if (go.GetComponent<UISprite>() == null) go.AddComponent<UISprite>().spriteName = frames[0];
+        SpriteAnimation anim = go.AddComponent<SpriteAnimation>();
+        anim.Frames = new System.Collections.Generic.List<string>(frames);
+        return anim;
+    }
+
+    public static void Hit(GameObject detector, GameObject other)
+    {
+        detector.SendMessage("OnTriggerEnter", other.GetComponent<BoxCollider>());
+    }
+
     // What the game printed while the action ran.
     public static string Output(Action action)
     {
