@@ -44,7 +44,7 @@ public string KeyCodeOpen;
             case ButtonType.Key :
                  // A key with no code set falls back to its object name, which then becomes the
                  // slot's key name.
-                 if(_KeyCode == null){ _KeyCode = gameObject.name; } 
+                 if(string.IsNullOrEmpty(_KeyCode)){ _KeyCode = gameObject.name; } 
             break;
             case ButtonType.Slot :   // регистрация кнопки типа Слот
                   activSlot = false;

@@ -98,7 +98,7 @@ public class GUI_Door_22 : MonoBehaviour
             Demo();
         }
         // Counts down in frames, not seconds: with pause at 100, an idle player sees the demo
-        // again after 100 frames.
+        // again 100 frames after it ended.
         time_temp -= 1;
         if (time_temp < 1 && NotDemo == false)
         {
@@ -152,6 +152,7 @@ public class GUI_Door_22 : MonoBehaviour
             yield return new WaitForSeconds(0.3f);
         }
         click = true;
+        time_temp = pause;
         NotDemo = false;
     }
 

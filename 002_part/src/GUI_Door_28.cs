@@ -111,7 +111,7 @@ public class GUI_Door_28 : MonoBehaviour {
                     _line1.gameObject.SetActive(false);
                 }
 
-                if (cand2.EndOn())
+                if (cand2.EndOn() && !temp)
                 {
                     _line2.gameObject.SetActive(_animation2.Auto_Play);
                 }

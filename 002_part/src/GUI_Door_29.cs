@@ -140,7 +140,7 @@ public class GUI_Door_29 : MonoBehaviour {
                 if (Door.transform.localPosition.y < start_pos_door.y)
                 {
                     Door.transform.localPosition = new Vector3(Door.transform.localPosition.x,
-                             Door.transform.localPosition.y,
+                             start_pos_door.y,
                              Door.transform.localPosition.z);
                 }
 

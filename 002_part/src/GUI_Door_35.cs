@@ -41,17 +41,13 @@ public class GUI_Door_35 : MonoBehaviour {
 	}
 	
 	private void ClearSlot(){
-					// A slot is freed only if its x and its y both differ from every ruby; a ruby
-					// that matches in just one axis keeps it held.
+					// A slot is freed once no ruby stands on it.
 					for(int a = 0; a<_tempGOs_bool.Count;a++){
-					if(_tempGOs[a].transform.localPosition.x!=rubin1.transform.localPosition.x){ 
-					if(_tempGOs[a].transform.localPosition.y!=rubin1.transform.localPosition.y){ 
-					if(_tempGOs[a].transform.localPosition.x!=rubin2.transform.localPosition.x){ 
-					if(_tempGOs[a].transform.localPosition.y!=rubin2.transform.localPosition.y){ 
-					if(_tempGOs[a].transform.localPosition.x!=rubin3.transform.localPosition.x){ 
-					if(_tempGOs[a].transform.localPosition.y!=rubin3.transform.localPosition.y){ 
+					if(_tempGOs[a].transform.localPosition.x!=rubin1.transform.localPosition.x || _tempGOs[a].transform.localPosition.y!=rubin1.transform.localPosition.y){ 
+					if(_tempGOs[a].transform.localPosition.x!=rubin2.transform.localPosition.x || _tempGOs[a].transform.localPosition.y!=rubin2.transform.localPosition.y){ 
+					if(_tempGOs[a].transform.localPosition.x!=rubin3.transform.localPosition.x || _tempGOs[a].transform.localPosition.y!=rubin3.transform.localPosition.y){ 
 					_tempGOs_bool[a] = true;
-					}}}}}}
+					}}}
 					}
 		}
 	

@@ -21,13 +21,12 @@ public class GUI_Door_38 : MonoBehaviour {
 	private void DetactionBoard(DetactionOb sender) {
 		if(!ok) {
 			// The door sprite joins parent2 and the lever reverses only when both links are
-			// already locked in; the board triggering earlier still latches ok.
+			// already locked in; a board detection before that does nothing.
 			if(!link2.GetComponent<UIDragObject>().enabled && !link1.GetComponent<UIDragObject>().enabled) {
 				Door_sprite.transform.parent = parent2.transform;
+				// Latched then, so later detections do nothing and the slide in Update starts once.
+				ok = true;
 			} 
-			// Latched on the first board detection, so later detections do nothing and the slide
-			// in Update starts once.
-			ok = true;
 			if(!link2.GetComponent<UIDragObject>().enabled && !link1.GetComponent<UIDragObject>().enabled) {
 				Lever.ReversOn();
 			} 

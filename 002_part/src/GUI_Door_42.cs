@@ -104,28 +104,19 @@ public class GUI_Door_42 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Marks a slot free again once no holder matches its x or its y. Any shared coordinate keeps
-	/// the slot marked, even with no holder on it.
+	/// Marks a slot free again once no holder stands on it.
 	/// </summary>
 	private void ClearSlot() {
 		// The index runs over the bool list but also reads _tempGOs, so both lists need the same
 		// length, with at least 4 items for the fixed indexes.
 		for(int a = 0; a < _tempGOs_bool.Count; a ++) {
-			if(_tempGOs[a].transform.localPosition.x != Fire_hold1.transform.localPosition.x) {
-				if(_tempGOs[a].transform.localPosition.y != Fire_hold1.transform.localPosition.y) {
-					if(_tempGOs[a].transform.localPosition.x != Fire_hold2.transform.localPosition.x) {
-						if(_tempGOs[a].transform.localPosition.y != Fire_hold2.transform.localPosition.y) {
-							if(_tempGOs[a].transform.localPosition.x != Fire_hold3.transform.localPosition.x) {
-								if(_tempGOs[a].transform.localPosition.y != Fire_hold3.transform.localPosition.y) {
-									if(_tempGOs[a].transform.localPosition.x != Fire_hold4.transform.localPosition.x) {
-										if(_tempGOs[a].transform.localPosition.y != Fire_hold4.transform.localPosition.y) {
-											_tempGOs_bool[a] = true;
-										}
-									}
-								}
-							}
+			if(_tempGOs[a].transform.localPosition.x != Fire_hold1.transform.localPosition.x || _tempGOs[a].transform.localPosition.y != Fire_hold1.transform.localPosition.y) {
+				if(_tempGOs[a].transform.localPosition.x != Fire_hold2.transform.localPosition.x || _tempGOs[a].transform.localPosition.y != Fire_hold2.transform.localPosition.y) {
+					if(_tempGOs[a].transform.localPosition.x != Fire_hold3.transform.localPosition.x || _tempGOs[a].transform.localPosition.y != Fire_hold3.transform.localPosition.y) {
+						if(_tempGOs[a].transform.localPosition.x != Fire_hold4.transform.localPosition.x || _tempGOs[a].transform.localPosition.y != Fire_hold4.transform.localPosition.y) {
+							_tempGOs_bool[a] = true;
 						}
-					} 
+					}
 				}
 			}
 		}

@@ -49,7 +49,7 @@ public class GUI_Door_45 : MonoBehaviour {
 				_lever.ReversOn();
 				temp = false;
 			}
-			parentUP.transform.localPosition = new Vector3(parentUP.transform.localPosition.x, parentUP.transform.localPosition.y - 30, parentUP.transform.localPosition.z); 
+			parentUP.transform.localPosition = new Vector3(parentUP.transform.localPosition.x, Mathf.Max(parentUP.transform.localPosition.y - 30, star_pos_mass.y), parentUP.transform.localPosition.z); 
 		}
 		// The box breaks once, when it is right of -100 while the platform rests between 20 and
 		// 100 in y.

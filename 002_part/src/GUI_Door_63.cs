@@ -162,7 +162,7 @@ public class GUI_Door_63 : MonoBehaviour {
             // The door rises by half the reference weight's drop, times the hooked links and the
             // hooked weights; a drop of 100 with 2 links and 2 weights gives 200, and zero links
             // or weights keep it still.
-            y = star_pos.y - Weight_right.transform.localPosition.y;
+            y = star_pos.y - (Link_right.transform.parent == Weight_right.transform ? Weight_right : Weight_left).transform.localPosition.y;
             y = y / 2;
             y = y * count_link;
             y = y * count;

@@ -36,6 +36,7 @@ public class GUI_Door_66 : MonoBehaviour {
               circle.transform.localScale.y+0.2f, 1);
         // temp3 stops the "par" snap from pulling the ring back to slot1 once it has grown.
         temp3 = true;
+        free = true;
         
 
         if (circle.transform.localScale.x>=112) {
@@ -89,10 +90,12 @@ public class GUI_Door_66 : MonoBehaviour {
 
         }
         if (pos) {
-            // A new growth step starts each frame det2 is entered, until cir2 is active.
+            // A new growth step starts once the last one has ended while det2 is entered, until
+            // cir2 is active.
             if (det2.enter && det2.name == "par_up") {
-                if (!cir2.activeInHierarchy)
+                if (!cir2.activeInHierarchy && free)
                 {
+                    free = false;
                     circle.GetComponent<UISprite>().spriteName = "circle02";
                     StartCoroutine(del());
                 }

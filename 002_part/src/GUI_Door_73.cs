@@ -141,7 +141,7 @@ public class GUI_Door_73 : MonoBehaviour {
 		{
 			if (f2)
 			{
-				if (Btn2.transform.localPosition.y < spring_2.start_pos.y)
+				if (Btn2.transform.localPosition.y > spring_2.start_pos.y)
 				{
 					Btn2.transform.localPosition = new Vector3(spring_2.start_pos.x, spring_2.start_pos.y, spring_2.start_pos.z);
 				}

@@ -128,8 +128,8 @@ public class GUI_Door_76 : MonoBehaviour {
 		}
 		{
 		// This runs even when the door is not active, so Ice can be removed at any time. It runs
-		// once.
-		if(round!=true)
+		// once, and not after the idol is captured.
+		if(round!=true && ok==false)
 		{
 		if(Ice.activeInHierarchy==false)
 		{

@@ -51,8 +51,7 @@ public class ObjectDestroy : MonoBehaviour
             {
                 Main_parts.SetActive(false);
             }
-            // Further taps after breaking raise the count again, because the else branch stays
-            // reachable.
+            Wood.gameObject.SetActive(false);
             GUI_Ingame.Instance.PublicCount++;
             Debug.Log("l" + GUI_Ingame.Instance.PublicCount);
         }

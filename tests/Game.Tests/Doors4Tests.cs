@@ -159,6 +159,7 @@ public class Doors4Tests : GameTest
         BaseButton leaf = Child<BaseButton>(door, "Door");
 
         for (int i = 0; i < 3; i++) Player.Click("wood" + i);
+        Player.Click(Child(door, "wood0"));
         Player.Click("Door");
         Assert.False(Opening(leaf));
         Player.Click("wood3");

@@ -93,7 +93,6 @@ public class Doors5Tests : GameTest
         GameObject prefab = Prefab();
         GUI_Door_22 script = prefab.AddComponent<GUI_Door_22>();
         script.Door = Scene.Door(prefab);
-        script.pause = 300;
         script.Result = new List<int> { 2, 0, 4, 1, 3 };
         for (int i = 0; i < 5; i++)
         {

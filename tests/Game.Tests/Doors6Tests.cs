@@ -221,7 +221,11 @@ public class Doors6Tests : GameTest
         Assert.Equal(250, Child(door, "rubin1").transform.localPosition.y);
         Player.Drag("rubin1", 75, -500);
         Player.Drag("rubin2", 75, -500);
+        Player.Drag("rubin1", 0, 300);
         Player.Drag("rubin3", 75, -500);
+        Frames(1);
+        Assert.False(Opened(door));
+        Player.Drag("rubin1", 75, -500);
         Frames(1);
         Assert.True(Opened(door));
         Assert.True(Child<Animation>(door, "shine").isPlaying);
@@ -305,6 +309,7 @@ public class Doors6Tests : GameTest
         GameObject door = Load(prefab);
 
         Player.Drag("link1", 0, -100);
+        Hit(Child(door, "Board"), Child(door, "link1"));
         Frames(10);
         Assert.Equal(650, Child(door, "link1").transform.localPosition.y);
         Player.Drag("link1", 0, -200);

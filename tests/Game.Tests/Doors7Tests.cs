@@ -154,7 +154,7 @@ public class Doors7Tests : GameTest
         script.Door.ButtonOpen = false;
         script.cand = Scene.Obj("cand", prefab, -250, 200);
         List<GameObject> slots = new List<GameObject>();
-        for (int i = 0; i < 4; i++) slots.Add(Scene.Obj("s" + i, prefab, -240 + 160 * i, -60 - 40 * i));
+        for (int i = 0; i < 4; i++) slots.Add(Scene.Obj("s" + i, prefab, -240 + 160 * i, -100));
         for (int i = 1; i <= 4; i++)
         {
             Drag_Object_Listner holder = Holder("hold" + i, prefab, -330 + 130 * i, -300);
@@ -169,15 +169,14 @@ public class Doors7Tests : GameTest
 
         for (int i = 1; i <= 4; i++) DragTo(Child(door, "hold" + i), -250, 100);
         Assert.True(Child(door, "fire4").activeSelf);
-        DragTo(Child(door, "hold1"), -240, -60);
+        DragTo(Child(door, "hold1"), -240, -100);
         DragTo(Child(door, "hold2"), -80, -100);
-        DragTo(Child(door, "hold3"), 80, -140);
-        DragTo(Child(door, "hold4"), 240, -180);
+        DragTo(Child(door, "hold3"), 80, -100);
         Assert.False(Opening(leaf));
         Assert.True(Child(door, "hold3_sprite").transform.localScale.x < 0);
         DragTo(Child(door, "hold3"), 0, -300);
-        DragTo(Child(door, "hold4"), 80, -140);
-        DragTo(Child(door, "hold3"), 240, -180);
+        DragTo(Child(door, "hold4"), 80, -100);
+        DragTo(Child(door, "hold3"), 240, -100);
         Assert.True(Opening(leaf));
         Assert.True(Child(door, "hold3_sprite").transform.localScale.x < 0);
         Assert.True(Child(door, "hold1_sprite").transform.localScale.x > 0);
@@ -252,7 +251,7 @@ public class Doors7Tests : GameTest
         Assert.Equal(520, platform.localPosition.y);
         Assert.True(Child<SpriteAnimation>(door, "Lever").Revers);
         EngineHost.Run(1f);
-        Assert.Equal(40, platform.localPosition.y);
+        Assert.Equal(50, platform.localPosition.y);
         for (int i = 0; i < 4; i++) Player.Click("Box");
         Assert.False(Child(door, "Box_sprite").activeSelf);
         Assert.True(Child<Animation>(door, "box_part").isPlaying);

@@ -133,8 +133,10 @@ public class Doors8Tests : GameTest
         Assert.True(Opening(Child<BaseButton>(door, "Door")));
     }
 
-    [Fact]
-    public void GUI_Door_63_HookedWeightsDroppedLiftDoor()
+    [Theory]
+    [InlineData(true, 200)]
+    [InlineData(false, 100)]
+    public void GUI_Door_63_HookedWeightsDroppedLiftDoor(bool right, float rise)
     {
         GameObject p = Prefab();
         GUI_Door_63 s = p.AddComponent<GUI_Door_63>();
@@ -157,13 +159,13 @@ public class Doors8Tests : GameTest
         Assert.Equal(door.transform, Child(door, "Link_left").transform.parent);
         Player.Drag("Weight_left", 0, 100);
         Hit("Link_left", "Weight_left");
-        Hit("Link_right", "Weight_right");
+        if (right) Hit("Link_right", "Weight_right");
         Hit("link2", "parent");
         Hit("link3", "parent");
         Player.Click("Big_btn");
-        Child(door, "Weight_right").transform.localPosition = new Vector3(200, -100, 0);
+        Child(door, right ? "Weight_right" : "Weight_left").transform.localPosition -= new Vector3(0, 100, 0);
         Frames(1);
-        Assert.Equal(200, InDoor(Child(door, "leaf")).y, 3);
+        Assert.Equal(rise, InDoor(Child(door, "leaf")).y, 3);
         Hit("leaf", "det_door");
         Assert.True(Child<BaseButton>(door, "Next").ButtonOpen);
     }
@@ -234,7 +236,7 @@ public class Doors8Tests : GameTest
         (s.Door = Scene.Door(p, 0, 200)).ButtonOpen = false;
         (s.circle = (s.det1 = Grip("circle", p, 0, -250)).gameObject).AddComponent<UISprite>();
         s.circle.GetComponent<BoxCollider>().size = Vector3.one;
-        s.circle.transform.localScale = new Vector3(100, 100, 1);
+        s.circle.transform.localScale = new Vector3(110, 110, 1);
         s.det2 = Scene.Obj("det2", s.circle).AddComponent<DetactionOb>();
         s.cir = Hidden("cir", p, 0, -50);
         s.cir2 = Hidden("cir2", p, 0, 150);

@@ -41,11 +41,13 @@ public class Doors9Tests : GameTest
         return go.GetComponent<Rigidbody>().useGravity;
     }
 
-    // Player.Drag, the zone (a sibling) reached while held.
+    // Player.Drag over two frames, the zone (a sibling) reached while held.
     static void DragInto(GameObject go, float dx, float dy, string zone)
     {
         Vector3 p = Player.ScreenPoint(go);
         NGUIHost.TouchDown(p);
+        EngineHost.Frame();
+        NGUIHost.TouchMove(new Vector2(p.x + dx / 2, p.y + dy / 2));
         EngineHost.Frame();
         NGUIHost.TouchMove(new Vector2(p.x + dx, p.y + dy));
         Hit(go, Child(go.transform.parent.gameObject, zone));
@@ -208,7 +210,7 @@ public class Doors9Tests : GameTest
     {
         GUI_Door_73 script = Level<GUI_Door_73>(out GameObject prefab);
         script.Btn1 = SpringButton("Btn1", prefab, -200, -100, 1);
-        script.Btn2 = SpringButton("Btn2", prefab, 200, -300, -1);
+        script.Btn2 = SpringButton("Btn2", prefab, 200, -100, 1);
         Box("det", prefab, -200, -100);
         Box("det_down", prefab, 0, -200);
         Box("det_end", prefab, 0, -200);
@@ -221,7 +223,8 @@ public class Doors9Tests : GameTest
         Assert.Equal(-100, b1.transform.localPosition.y);
         DragInto(b1, 0, -100, "det_down");
         DragInto(b1, 150, 0, "det_end");
-        DragInto(b2, 0, 100, "det_down");
+        DragInto(b2, 0, -100, "det_down");
+        Assert.Equal(-200, b2.transform.localPosition.y);
         DragInto(b2, -150, 0, "det_end");
         Assert.True(Opens(door));
     }
@@ -322,6 +325,7 @@ public class Doors9Tests : GameTest
         Assert.Equal(100, idol.localPosition.x);
         Player.Drag("Btn1", 0, -200);
         EngineHost.Run(1.5f);
+        Assert.False(Falls(idol.gameObject));
         Frames(18);
         Hit(Child(door, "Btn1"), Child(door, "det"));
         EngineHost.Frame();

@@ -131,7 +131,7 @@ public class ScreenTests : GameTest
     {
         GameObject prefab = Prefab();
         Scene.Door(prefab, 0, 100).KeyCodeOpen = "k2";
-        for (int i = 1; i <= 4; i++) Scene.Button("k" + i, prefab, -260 + 130 * i, -250, BaseButton.ButtonType.Key);
+        for (int i = 1; i <= 4; i++) Scene.Button("k" + i, prefab, -260 + 130 * i, -250, BaseButton.ButtonType.Key)._KeyCode = "";
         GameObject door = Load(prefab);
         BaseButton[] slots = GUI_Ingame.Instance.slots.ToArray();
 
