@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class Doors4Tests : GameTest
+public class Doors2To19Tests : GameTest
 {
     // A piece the player drags, lying in front of the door, with its picture and a 100 x 100 collider.
     static UIDragObject Piece(string name, GameObject parent, float x, float y)

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class Doors5Tests : GameTest
+public class Doors20To29Tests : GameTest
 {
     static UIDragObject Draggable(string name, GameObject parent, float x, float y)
     {

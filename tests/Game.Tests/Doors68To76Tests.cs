@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class Doors9Tests : GameTest
+public class Doors68To76Tests : GameTest
 {
     // The prefab with script T and its Door, locked.
     T Level<T>(out GameObject prefab) where T : Component

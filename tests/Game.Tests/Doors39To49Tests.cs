@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class Doors7Tests : GameTest
+public class Doors39To49Tests : GameTest
 {
     // A torch or fire the player drags; dropped off every spot it goes back to where it started.
     static Drag_Object_Listner Holder(string name, GameObject parent, float x, float y)

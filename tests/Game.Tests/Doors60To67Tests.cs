@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class Doors8Tests : GameTest
+public class Doors60To67Tests : GameTest
 {
     static GameObject Box(string name, GameObject p, float x, float y)
     {

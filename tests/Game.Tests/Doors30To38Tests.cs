@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class Doors6Tests : GameTest
+public class Doors30To38Tests : GameTest
 {
     // In front of the scenery; a hanging link's handle (its collider) is reach below it.
     static UIDragObject Handle(string name, GameObject parent, float x, float y, float reach = 0)
