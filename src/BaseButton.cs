@@ -157,8 +157,7 @@ private bool _ButtonOpen(ButtonType _btn_type){
        if(SlotKeySprite_Slot.transform.localScale.y > 100){
           SlotKeySprite_Slot.transform.localScale = new Vector3(100,100,0);
        }
-            GameObject go = GO_Key.gameObject;
-            Destroy(go);
+            Destroy(GO_Key.gameObject);
             return true;
         }else{
             return false;

@@ -144,8 +144,7 @@ public class GUI_Door_22 : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
         for (int i = 0; i < Result.Count; i++)
         {
-            int t_ = Result[i];
-            _sprite = (UISprite)Lights[t_].gameObject.GetComponent("UISprite");
+            _sprite = (UISprite)Lights[Result[i]].gameObject.GetComponent("UISprite");
             _sprite.spriteName = "light02";
             yield return new WaitForSeconds(0.8f);
             _sprite.spriteName = "light01";

@@ -14,7 +14,7 @@ public class GUI_Door_38 : MonoBehaviour {
 	private DetactionOb board_detaction;
 
 	void Start () {
-		board_detaction = Board.GetComponent<DetactionOb>() as DetactionOb;
+		board_detaction = Board.GetComponent<DetactionOb>();
 		board_detaction.RegistracionEvent(DetactionBoard);
 	}
 

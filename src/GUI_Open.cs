@@ -24,9 +24,8 @@ private void OnClick_Open_btn(BaseButton sender) {
 private void OnClick_Friend_btn(BaseButton sender) {
      // LevelCount is treated as one-based: level 1 reads index 0 of the 75-entry table, so a
      // LevelCount of 0 or above 75 is out of range.
-     int lastUrl_open = LevelManager.Instance.LevelCount;
     int friend = LevelManager.Instance.LevelCount - 1;
-        Debug.Log("" + string.Empty +  friend + DateGame.Instance.URLS_DOORS_SCREEN[friend]);
+        Debug.Log("" + friend + DateGame.Instance.URLS_DOORS_SCREEN[friend]);
                
    ScreenManager.Instance.OpenOff();
 }
