@@ -21,7 +21,7 @@ public class GUI_Door_24 : MonoBehaviour
 	private int speed;
 	
 	
-	private Vector3 starposition_circle;
+	private Vector3 startposition_circle;
 	private Vector3 startposition_line;
 	
 	private UISprite _sprite;
@@ -51,7 +51,7 @@ public class GUI_Door_24 : MonoBehaviour
 		if (Stone.transform.localPosition.x != startposition_line.x)
 		{
 			Circle.transform.localPosition = new Vector3(Stone.transform.localPosition.x, Stone.transform.localPosition.y-160, Stone.transform.localPosition.z);
-			starposition_circle = Circle.transform.localPosition;
+			startposition_circle = Circle.transform.localPosition;
 			startposition_line = Stone.transform.localPosition;
 			
 			_sprite = (UISprite)Circle.GetComponent("UISprite");
@@ -62,20 +62,20 @@ public class GUI_Door_24 : MonoBehaviour
 		{
 			// The fall is applied before the impulse, so a tap frame adds 70 after the circle has
 			// settled.
-			if (Circle.transform.localPosition.y > starposition_circle.y)
+			if (Circle.transform.localPosition.y > startposition_circle.y)
 			{
 				Circle.transform.localPosition = new Vector3(Circle.transform.localPosition.x, Circle.transform.localPosition.y -3, Circle.transform.localPosition.z);
 			}
-			if (Circle.transform.localPosition.y < starposition_circle.y)
+			if (Circle.transform.localPosition.y < startposition_circle.y)
 			{
-				Circle.transform.localPosition = starposition_circle;
+				Circle.transform.localPosition = startposition_circle;
 			}
 			
 			Circle.transform.localPosition = new Vector3(Circle.transform.localPosition.x, Circle.transform.localPosition.y + speed, Circle.transform.localPosition.z);
 			speed = 0;
-			if (Circle.transform.localPosition.y > starposition_circle.y + 320)
+			if (Circle.transform.localPosition.y > startposition_circle.y + 320)
 			{
-				Circle.transform.localPosition = new Vector3(Circle.transform.localPosition.x, starposition_circle.y + 320, Circle.transform.localPosition.z);
+				Circle.transform.localPosition = new Vector3(Circle.transform.localPosition.x, startposition_circle.y + 320, Circle.transform.localPosition.z);
 				
 				if (!Door.ButtonOpen)
 				{
@@ -112,7 +112,7 @@ public class GUI_Door_24 : MonoBehaviour
 				Stone.transform.localPosition = new Vector3(Stone.transform.localPosition.x, Stone.transform.localPosition.y, 0);
 				startposition_line = Stone.transform.localPosition;
 				Circle.transform.localPosition = new Vector3(Stone.transform.localPosition.x, Stone.transform.localPosition.y -160, 0);
-				starposition_circle = Circle.transform.localPosition;
+				startposition_circle = Circle.transform.localPosition;
 				_sprite = (UISprite)Circle.GetComponent("UISprite");
 				_sprite.MakePixelPerfect();
 				

@@ -25,7 +25,7 @@ public class GUI_Door_25 : MonoBehaviour
 	public bool slot_position = true;
 	
 	
-	private Vector3 starposition_circle;
+	private Vector3 startposition_circle;
 	private Vector3 startposition_line;
 	
 	private UISprite _sprite;
@@ -120,43 +120,43 @@ public class GUI_Door_25 : MonoBehaviour
 						block = false;
 					}
 					
-					if (Circle.transform.localPosition.y < starposition_circle.y)
+					if (Circle.transform.localPosition.y < startposition_circle.y)
 					{
-						Circle.transform.localPosition = starposition_circle;
+						Circle.transform.localPosition = startposition_circle;
 					}
 					// speed_y is added once and cleared, and the height is capped at 320 above the
 					// start.
 					Circle.transform.localPosition = new Vector3(Circle.transform.localPosition.x, Circle.transform.localPosition.y + speed_y, Circle.transform.localPosition.z);
 					speed_y = 0;
-					if (Circle.transform.localPosition.y > starposition_circle.y + 320)
+					if (Circle.transform.localPosition.y > startposition_circle.y + 320)
 					{
-						Circle.transform.localPosition = new Vector3(Circle.transform.localPosition.x, starposition_circle.y + 320, Circle.transform.localPosition.z);
+						Circle.transform.localPosition = new Vector3(Circle.transform.localPosition.x, startposition_circle.y + 320, Circle.transform.localPosition.z);
 						 
 					}
-					if (Circle.transform.localPosition.y > starposition_circle.y) 
+					if (Circle.transform.localPosition.y > startposition_circle.y) 
 					{
 						// The circle sinks 2 per frame only while it sits at its starting x. Once
 						// it has rolled sideways it holds its height.
-						if (Circle.transform.localPosition.x == starposition_circle.x)
+						if (Circle.transform.localPosition.x == startposition_circle.x)
 						{
 							Circle.transform.localPosition = new Vector3(Circle.transform.localPosition.x, Circle.transform.localPosition.y - 2, Circle.transform.localPosition.z);
 						}
 					 }
 			
-						if (Circle.transform.localPosition.x < starposition_circle.x)
+						if (Circle.transform.localPosition.x < startposition_circle.x)
 							{
-								Circle.transform.localPosition = new Vector3(starposition_circle.x, Circle.transform.localPosition.y, Circle.transform.localPosition.z);
+								Circle.transform.localPosition = new Vector3(startposition_circle.x, Circle.transform.localPosition.y, Circle.transform.localPosition.z);
 							}
 			
 						// Before the first strong tilt, a circle outside the height band is pushed
 						// back to its starting x.
-						if (Circle.transform.localPosition.x > starposition_circle.x)
+						if (Circle.transform.localPosition.x > startposition_circle.x)
 						{
 							if (blockF == true)
 							{
 								if (block == false)
 								{
-									Circle.transform.localPosition = new Vector3(starposition_circle.x, Circle.transform.localPosition.y, Circle.transform.localPosition.z);
+									Circle.transform.localPosition = new Vector3(startposition_circle.x, Circle.transform.localPosition.y, Circle.transform.localPosition.z);
 								}
 							}
 						}
@@ -230,7 +230,7 @@ public class GUI_Door_25 : MonoBehaviour
 			  if (Stone.transform.localPosition.x != startposition_line.x)
 				{
 					Circle.transform.localPosition = new Vector3(Stone.transform.localPosition.x, Stone.transform.localPosition.y-160, Stone.transform.localPosition.z);
-					starposition_circle = Circle.transform.localPosition;
+					startposition_circle = Circle.transform.localPosition;
 					startposition_line = Stone.transform.localPosition;
 				  
 					_sprite = (UISprite)Circle.GetComponent("UISprite");
@@ -260,7 +260,7 @@ public class GUI_Door_25 : MonoBehaviour
 				
 				Circle.transform.localPosition = new Vector3(Stone.transform.localPosition.x, Stone.transform.localPosition.y -160, Stone.transform.localPosition.z);
                
-				starposition_circle = Circle.transform.localPosition;
+				startposition_circle = Circle.transform.localPosition;
 				startposition_line = Stone.transform.localPosition;
 				
 				_sprite = (UISprite)Circle.GetComponent("UISprite");

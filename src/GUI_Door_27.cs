@@ -13,7 +13,7 @@ public class GUI_Door_27 : MonoBehaviour {
     public GameObject Circle;
     public GameObject Stone;
     private int speed;
-    private Vector3 starposition_circle;
+    private Vector3 startposition_circle;
     private Vector3 startposition_line;
     private bool fithUp = true;
     private UISprite _sprite;
@@ -49,7 +49,7 @@ public class GUI_Door_27 : MonoBehaviour {
         {
             Circle.transform.localPosition = new Vector3(Stone.transform.localPosition.x - 218, Stone.transform.localPosition.y - 190,
                                                          Stone.transform.localPosition.z);
-            starposition_circle = Circle.transform.localPosition;
+            startposition_circle = Circle.transform.localPosition;
             startposition_line = Stone.transform.localPosition;
             _sprite = (UISprite)Circle.GetComponent("UISprite");
             _sprite.MakePixelPerfect();
@@ -57,14 +57,14 @@ public class GUI_Door_27 : MonoBehaviour {
 
         if (!fithUp)
         {
-            if (Circle.transform.localPosition.y > starposition_circle.y)
+            if (Circle.transform.localPosition.y > startposition_circle.y)
             {
                 // The circle falls first, then is clamped back to rest if it went below, so it
                 // never sinks under its start.
                 Circle.transform.localPosition = new Vector3(Circle.transform.localPosition.x, Circle.transform.localPosition.y - 3,
                     Circle.transform.localPosition.z);
             }
-            if ((Circle.transform.localPosition.y < starposition_circle.y)) { Circle.transform.localPosition = starposition_circle; }
+            if ((Circle.transform.localPosition.y < startposition_circle.y)) { Circle.transform.localPosition = startposition_circle; }
 
             Circle.transform.localPosition = new Vector3(Circle.transform.localPosition.x, Circle.transform.localPosition.y + speed,
                 Circle.transform.localPosition.z);
@@ -72,10 +72,10 @@ public class GUI_Door_27 : MonoBehaviour {
             speed = 0;
 
             //Имитация "неслипание" и "одностороннее скольжение"
-            if (Circle.transform.localPosition.y > starposition_circle.y + 450)
+            if (Circle.transform.localPosition.y > startposition_circle.y + 450)
             { 
                 // Clamped at rest + 450. For example, with rest y = -100 the cap is 350.
-                Circle.transform.localPosition = new Vector3(Circle.transform.localPosition.x, starposition_circle.y + 450,
+                Circle.transform.localPosition = new Vector3(Circle.transform.localPosition.x, startposition_circle.y + 450,
                     Circle.transform.localPosition.z);
                 if (!Door.ButtonOpen)
                 {
@@ -99,7 +99,7 @@ public class GUI_Door_27 : MonoBehaviour {
             startposition_line = Stone.transform.localPosition;           
             Circle.transform.localPosition = new Vector3(Stone.transform.localPosition.x - 218, Stone.transform.localPosition.y - 190,
                                                          Stone.transform.localPosition.z);
-            starposition_circle = Circle.transform.localPosition;
+            startposition_circle = Circle.transform.localPosition;
             _sprite = (UISprite)Circle.GetComponent("UISprite");
             _sprite.MakePixelPerfect();  
             fithUp = false;            

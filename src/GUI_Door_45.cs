@@ -11,12 +11,12 @@ public class GUI_Door_45 : MonoBehaviour {
 	public GameObject parentUP;
 	public DragLink Link;
 	private bool temp = false, temp2 = false;
-	private Vector2 star_pos_mass;
+	private Vector2 start_pos_mass;
 
 	void Start () {
 		Lever.RegistrateClickListener(OnClickLever);
 		_lever = Lever.GetComponent("SpriteAnimation") as SpriteAnimation;
-		star_pos_mass.y = parentUP.transform.localPosition.y;
+		start_pos_mass.y = parentUP.transform.localPosition.y;
 	}
 
 	private void OnClickLever (BaseButton sender) {
@@ -44,12 +44,12 @@ public class GUI_Door_45 : MonoBehaviour {
 	
 		// The reverse waits for the lever animation to finish, and temp keeps it to one reverse
 		// per press.
-		if(parentUP.transform.localPosition.y > star_pos_mass.y && !up) {
+		if(parentUP.transform.localPosition.y > start_pos_mass.y && !up) {
 			if(!_lever.Auto_Play && temp && !up) {
 				_lever.ReversOn();
 				temp = false;
 			}
-			parentUP.transform.localPosition = new Vector3(parentUP.transform.localPosition.x, Mathf.Max(parentUP.transform.localPosition.y - 30, star_pos_mass.y), parentUP.transform.localPosition.z); 
+			parentUP.transform.localPosition = new Vector3(parentUP.transform.localPosition.x, Mathf.Max(parentUP.transform.localPosition.y - 30, start_pos_mass.y), parentUP.transform.localPosition.z); 
 		}
 		// The box breaks once, when it is right of -100 while the platform rests between 20 and
 		// 100 in y.

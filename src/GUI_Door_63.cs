@@ -29,10 +29,10 @@ public class GUI_Door_63 : MonoBehaviour {
     public GameObject parent;
     private int count;
     private int count_link;
-    private Vector3 star_pos;
+    private Vector3 start_pos;
     private bool temp;
     private float y;
-    private Vector3 star_pos_door;
+    private Vector3 start_pos_door;
 
 
     void Start() {
@@ -70,19 +70,19 @@ public class GUI_Door_63 : MonoBehaviour {
             // With two hooks the right weight is the reference; with one, whichever weight holds
             // its link is used; with none temp stays false.
             if (count > 1) {
-                star_pos = Weight_right.transform.localPosition;
-                star_pos_door = parent.transform.localPosition;
+                start_pos = Weight_right.transform.localPosition;
+                start_pos_door = parent.transform.localPosition;
                 temp = true;
             } else
             if (count > 0) {
                 // The check for which weight holds its link reads the parent set in EventRight.
                 if (Link_right.transform.parent == Weight_right.transform) {
-                    star_pos = Weight_right.transform.localPosition;
-                    star_pos_door = parent.transform.localPosition;
+                    start_pos = Weight_right.transform.localPosition;
+                    start_pos_door = parent.transform.localPosition;
                     temp = true;
                 } else {
-                    star_pos = Weight_left.transform.localPosition;
-                    star_pos_door = parent.transform.localPosition;
+                    start_pos = Weight_left.transform.localPosition;
+                    start_pos_door = parent.transform.localPosition;
                     temp = true;
                 }
             }
@@ -162,12 +162,12 @@ public class GUI_Door_63 : MonoBehaviour {
             // The door rises by half the reference weight's drop, times the hooked links and the
             // hooked weights; a drop of 100 with 2 links and 2 weights gives 200, and zero links
             // or weights keep it still.
-            y = star_pos.y - (Link_right.transform.parent == Weight_right.transform ? Weight_right : Weight_left).transform.localPosition.y;
+            y = start_pos.y - (Link_right.transform.parent == Weight_right.transform ? Weight_right : Weight_left).transform.localPosition.y;
             y = y / 2;
             y = y * count_link;
             y = y * count;
             parent.transform.localPosition = new Vector3(parent.transform.localPosition.x,
-                star_pos_door.y + y, parent.transform.localPosition.z);
+                start_pos_door.y + y, parent.transform.localPosition.z);
         }
         // Links still draggable drift up 10 units per frame until y reaches 500.
         if (link3.transform.localPosition.y<500 && link3.GetComponent<UIDragObject>().enabled)

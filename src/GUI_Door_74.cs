@@ -16,7 +16,7 @@ public class GUI_Door_74 : MonoBehaviour {
 	public bool block = true;
 	private int speed_y;
 	private float speed_x;
-	private Vector3 starposition_circle;
+	private Vector3 startposition_circle;
 	private Vector3 startposition_line;
 	public bool slot_position=true;
 	private UISprite _sprite;
@@ -31,7 +31,7 @@ public class GUI_Door_74 : MonoBehaviour {
 		Btn1.RegistratePressListener(PressBnt1);
 		spring_1	=	(Spring) Btn1.gameObject.GetComponent("Spring");
 		Circle_btn.RegistrateClickListener(OnClickCircle_btn);
-		starposition_circle=Circle.transform.localPosition;
+		startposition_circle=Circle.transform.localPosition;
 	}
 	
 	void PressBnt1(BaseButton sender)
@@ -134,9 +134,9 @@ public class GUI_Door_74 : MonoBehaviour {
 			{
 				block=false;
 			}
-			if(Circle.transform.localPosition.y<starposition_circle.y)
+			if(Circle.transform.localPosition.y<startposition_circle.y)
 			{
-				Circle.transform.localPosition=starposition_circle;
+				Circle.transform.localPosition=startposition_circle;
 			}
 			{
 			// speed_y is a one-frame 70-unit kick from a click and is zeroed straight after being
@@ -146,33 +146,33 @@ public class GUI_Door_74 : MonoBehaviour {
 				speed_y=0;
 				// Height is capped at 320 above the start, and the circle sinks 2 per frame while
 				// it sits at the start x.
-				if(Circle.transform.localPosition.y>(starposition_circle.y+320))
+				if(Circle.transform.localPosition.y>(startposition_circle.y+320))
 				{
-					Circle.transform.localPosition =new Vector3(Circle.transform.localPosition.x,starposition_circle.y+320,Circle.transform.localPosition.z);
+					Circle.transform.localPosition =new Vector3(Circle.transform.localPosition.x,startposition_circle.y+320,Circle.transform.localPosition.z);
 				}
-				if(Circle.transform.localPosition.y>starposition_circle.y)
+				if(Circle.transform.localPosition.y>startposition_circle.y)
 				{
-					if(Circle.transform.localPosition.x==starposition_circle.x)
+					if(Circle.transform.localPosition.x==startposition_circle.x)
 					{
 					Circle.transform.localPosition =new Vector3(Circle.transform.localPosition.x,Circle.transform.localPosition.y-2,Circle.transform.localPosition.z);
 					}
 				}
 
-				if(Circle.transform.localPosition.x<starposition_circle.x)
+				if(Circle.transform.localPosition.x<startposition_circle.x)
 				{
 					{
-					Circle.transform.localPosition =new Vector3(starposition_circle.x,Circle.transform.localPosition.y,Circle.transform.localPosition.z);
+					Circle.transform.localPosition =new Vector3(startposition_circle.x,Circle.transform.localPosition.y,Circle.transform.localPosition.z);
 					}
 				}
 				
 				// A circle right of the start snaps back unless blockF is set and block is clear.
-				if(Circle.transform.localPosition.x>starposition_circle.x)
+				if(Circle.transform.localPosition.x>startposition_circle.x)
 			{
 					if(blockF==true)
 					{
 				if(block!=true)
 				{
-					Circle.transform.localPosition =new Vector3(starposition_circle.x,Circle.transform.localPosition.y,Circle.transform.localPosition.z);
+					Circle.transform.localPosition =new Vector3(startposition_circle.x,Circle.transform.localPosition.y,Circle.transform.localPosition.z);
 				}
 					}
 			}
