@@ -26,7 +26,7 @@ public class GUI_Door_24 : MonoBehaviour
 	
 	private UISprite _sprite;
 	
-	bool fithUp = true;
+	bool firstUpdate = true;
 	// Use this for initialization
 	void Start () 
 	{
@@ -58,7 +58,7 @@ public class GUI_Door_24 : MonoBehaviour
             _sprite.MakePixelPerfect();
 		}
 		
-		if (fithUp == false)
+		if (firstUpdate == false)
 		{
 			// The fall is applied before the impulse, so a tap frame adds 70 after the circle has
 			// settled.
@@ -96,8 +96,8 @@ public class GUI_Door_24 : MonoBehaviour
 		
 		if (LevelManager.Instance.DoorsAction == gameObject)
 		{
-			// This is one-time setup the first time the level is active. fithUp then stays false.
-			if (fithUp == true)
+			// This is one-time setup the first time the level is active. firstUpdate then stays false.
+			if (firstUpdate == true)
 			{
 				_ancor = (UIAnchor)Stone.GetComponent("UIAnchor");
 				_ancor.enabled = true;
@@ -116,7 +116,7 @@ public class GUI_Door_24 : MonoBehaviour
 				_sprite = (UISprite)Circle.GetComponent("UISprite");
 				_sprite.MakePixelPerfect();
 				
-				fithUp = false;
+				firstUpdate = false;
 			}
 			
 		}

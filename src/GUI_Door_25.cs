@@ -31,7 +31,7 @@ public class GUI_Door_25 : MonoBehaviour
 	private UISprite _sprite;
 
 	
-	bool fithUp = true;
+	bool firstUpdate = true;
 	
 	private bool blockF = true;
 	
@@ -54,7 +54,7 @@ public class GUI_Door_25 : MonoBehaviour
 			speed_y = 70;
 		}
 	}
-	private bool temp_position;
+	private bool mouseHeld;
 	
 	// Update is called once per frame
 	void Update() 
@@ -67,12 +67,12 @@ public class GUI_Door_25 : MonoBehaviour
 			// drag-phase sinking are paused.
 			if (Input.GetMouseButtonDown(0))
 			{
-				temp_position = true;
+				mouseHeld = true;
 			}
 			
 			if (Input.GetMouseButtonUp(0))
 			{
-				temp_position = false;
+				mouseHeld = false;
 			}
 			
 		// The tilt is scaled by 10, e.g. an x acceleration of 0.6 gives 6 units per frame, along
@@ -93,7 +93,7 @@ public class GUI_Door_25 : MonoBehaviour
 			{
 				if (block == true)
 				{
-					if (temp_position == false)
+					if (mouseHeld == false)
 					{
 						if(blockF == false)
 						{
@@ -106,7 +106,7 @@ public class GUI_Door_25 : MonoBehaviour
 		}
 		if (slot_position == true)
 		{
-				if (fithUp == false)
+				if (firstUpdate == false)
 				{
 				
 					// block is true only while y is strictly between 190 and 230. A height of
@@ -175,13 +175,13 @@ public class GUI_Door_25 : MonoBehaviour
 		
 		if (OpenDragCircle == true)
 		{
-			if (fithUp == false)
+			if (firstUpdate == false)
 			{
 				// When released above 50 below the button, the circle falls 5 per frame until it
 				// gets there.
 				if (Circle.transform.localPosition.y > Circle_btn.gameObject.transform.localPosition.y - 50)
 				{
-					if (temp_position == false)
+					if (mouseHeld == false)
 					{
 						Circle.transform.localPosition = new Vector3 (Circle.transform.localPosition.x, Circle.transform.localPosition.y - 5, Circle.transform.localPosition.z);
 					} 
@@ -223,7 +223,7 @@ public class GUI_Door_25 : MonoBehaviour
 		}
 		  
 		  
-		  if (fithUp == false)
+		  if (firstUpdate == false)
 		  {
 			  // When the stone moves, both the start position and the circle are reset, and this
 			  // can undo progress made with tilt or drag.
@@ -243,7 +243,7 @@ public class GUI_Door_25 : MonoBehaviour
 		{
 			// This setup runs first on the frame the level becomes active, and the checks above it
 			// run from the next frame on.
-			if (fithUp == true)
+			if (firstUpdate == true)
 			{
 				_ancor = (UIAnchor)Stone.GetComponent("UIAnchor");
 				_ancor.enabled = true;
@@ -266,7 +266,7 @@ public class GUI_Door_25 : MonoBehaviour
 				_sprite = (UISprite)Circle.GetComponent("UISprite");
 				_sprite.MakePixelPerfect();
 				
-				fithUp = false;
+				firstUpdate = false;
 			}
 			
 		}

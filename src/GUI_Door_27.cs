@@ -15,7 +15,7 @@ public class GUI_Door_27 : MonoBehaviour {
     private int speed;
     private Vector3 startposition_circle;
     private Vector3 startposition_line;
-    private bool fithUp = true;
+    private bool firstUpdate = true;
     private UISprite _sprite;
 
     void Start()
@@ -55,7 +55,7 @@ public class GUI_Door_27 : MonoBehaviour {
             _sprite.MakePixelPerfect();
         }
 
-        if (!fithUp)
+        if (!firstUpdate)
         {
             if (Circle.transform.localPosition.y > startposition_circle.y)
             {
@@ -90,7 +90,7 @@ public class GUI_Door_27 : MonoBehaviour {
 
         // This runs once, when this door becomes the active one. The anchor is enabled so the
         // stone takes its layout position before the circle's rest point is measured.
-        if (LevelManager.Instance.DoorsAction == gameObject && fithUp)
+        if (LevelManager.Instance.DoorsAction == gameObject && firstUpdate)
         { 
             _ancor = (UIAnchor)Stone.GetComponent("UIAnchor");
             _ancor.enabled = true;
@@ -102,7 +102,7 @@ public class GUI_Door_27 : MonoBehaviour {
             startposition_circle = Circle.transform.localPosition;
             _sprite = (UISprite)Circle.GetComponent("UISprite");
             _sprite.MakePixelPerfect();  
-            fithUp = false;            
+            firstUpdate = false;            
         }
     }
 }

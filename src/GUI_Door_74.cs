@@ -11,7 +11,7 @@ public class GUI_Door_74 : MonoBehaviour {
 	public BaseButton Btn1;
 	private bool	press	=	false;
 	private Spring spring_1;
-	private bool fithUp=true;
+	private bool firstUpdate=true;
 	private bool blockF = true;
 	public bool block = true;
 	private int speed_y;
@@ -24,7 +24,7 @@ public class GUI_Door_74 : MonoBehaviour {
 
 	private bool OpenDragCircle=false;
 
-	private bool	temp_position;
+	private bool	mouseHeld;
 	// Use this for initialization
 	void Start () {
 		
@@ -57,11 +57,11 @@ public class GUI_Door_74 : MonoBehaviour {
 
 			if (Input.GetMouseButtonDown(0))
 			{
-				temp_position=true;
+				mouseHeld=true;
 			}
 			if (Input.GetMouseButtonUp(0))
 			{
-				temp_position=false;
+				mouseHeld=false;
 				if(press==true)
 				{
 					// Releasing the touch re-arms the spring only if it has been pressed and has
@@ -89,7 +89,7 @@ public class GUI_Door_74 : MonoBehaviour {
 			if(block==true)					
 			{
 
-				if(temp_position!=true)
+				if(mouseHeld!=true)
 				{
 				if(blockF!=true)
 				{
@@ -197,7 +197,7 @@ public class GUI_Door_74 : MonoBehaviour {
 				{
 
 
-				if(temp_position!=true)
+				if(mouseHeld!=true)
 				{
 				{
 					Circle.transform.localPosition =new Vector3(Circle.transform.localPosition.x,Circle.transform.localPosition.y-5,Circle.transform.localPosition.z);

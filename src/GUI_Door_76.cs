@@ -14,7 +14,7 @@ public class GUI_Door_76 : MonoBehaviour {
 	private bool round =false;
 	public GameObject End_pos;
 	public float Speed;
-	private bool	temp_position;
+	private bool	mouseHeld;
 	private bool	stop_;
 	public BaseButton Btn1;
 	private bool	press	=	false;
@@ -91,11 +91,11 @@ public class GUI_Door_76 : MonoBehaviour {
 			{
 				if (Input.GetMouseButtonDown(0))
 				{
-					temp_position=true;
+					mouseHeld=true;
 				}
 				if (Input.GetMouseButtonUp(0))
 				{
-					temp_position=false;
+					mouseHeld=false;
 					if(press==true)
 					{
 						if(spring_1.OnEnd()==false)

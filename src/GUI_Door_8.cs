@@ -9,7 +9,7 @@ public class GUI_Door_8 : MonoBehaviour {
 	private float Speed;
 	private UISprite _sprite;
 	private bool block;
-	private bool fithUp=true;
+	private bool firstUpdate=true;
 
 	// Use this for initialization
 	void Start () {
@@ -53,12 +53,12 @@ public class GUI_Door_8 : MonoBehaviour {
 			}
 		}
 		// Only on the first Update is the circle centred on the slot x, after layout.
-		if(fithUp==true)
+		if(firstUpdate==true)
 		{
 			Circle.transform.localPosition =new Vector3(Slot.transform.localPosition.x,Circle.transform.localPosition.y,Circle.transform.localPosition.z);
 			_sprite = (UISprite) Circle.GetComponent("UISprite");
 			_sprite.MakePixelPerfect();
-			fithUp=false;
+			firstUpdate=false;
 		}
 	}
 }
