@@ -74,7 +74,7 @@ public class GUI_Door_42 : MonoBehaviour {
 	/// A holder sitting exactly on slot 2 or slot 3 shows its flame mirrored; all other positions
 	/// show it unmirrored.
 	/// </summary>
-	private void det() {
+	private void MirrorFlames() {
 		// Exact float equality works only because the holders snap to slot positions; a holder a
 		// fraction off counts as off slot.
 		if(_tempGOs[3].transform.localPosition.x == Fire_hold1.transform.localPosition.x && _tempGOs[3].transform.localPosition.y == Fire_hold1.transform.localPosition.y || _tempGOs[2].transform.localPosition.x == Fire_hold1.transform.localPosition.x && _tempGOs[2].transform.localPosition.y == Fire_hold1.transform.localPosition.y) {
@@ -126,7 +126,7 @@ public class GUI_Door_42 : MonoBehaviour {
 	/// The door opens only with holder 1 on slot 0, 2 on slot 1, 3 on slot 3 and 4 on slot 2, and
 	/// all four torch animation components enabled.
 	/// </summary>
-	private void LoadLevel() {
+	private void TryOpenDoor() {
 		if(_tempGOs[0].transform.localPosition.x == Fire_hold1.transform.localPosition.x) {
 			if(_tempGOs[0].transform.localPosition.y == Fire_hold1.transform.localPosition.y) {
 				if(_tempGOs[1].transform.localPosition.x == Fire_hold2.transform.localPosition.x) {
@@ -165,11 +165,11 @@ public class GUI_Door_42 : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		ClearSlot();
-		det();
+		MirrorFlames();
 		Detaction(Fire_hold1.gameObject, _animation1);
 		Detaction(Fire_hold2.gameObject, _animation2);
 		Detaction(Fire_hold3.gameObject, _animation3);
 		Detaction(Fire_hold4.gameObject, _animation4);
-		LoadLevel();
+		TryOpenDoor();
 	}
 }

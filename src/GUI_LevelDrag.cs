@@ -14,7 +14,7 @@ private GameObject NowTarget;
 public List<UISprite> circles;
 private int NowScreen;
 /// <summary>
-/// Highest valid screen index, not a count: NextScreen and DrafToRight allow NowScreen up to this
+/// Highest valid screen index, not a count: NextScreen and DragToRight allow NowScreen up to this
 /// value, so with 3 the screens list needs at least four entries.
 /// </summary>
 public int CountScreen = 3;
@@ -83,7 +83,7 @@ void UPCircles(){
 }
 public void NextScreen(){
     if(NowScreen < CountScreen){
-        // Shifts the current screen 321 units left, one past the 320 threshold in DrafToRight, so
+        // Shifts the current screen 321 units left, one past the 320 threshold in DragToRight, so
         // the next Update switches to the following screen.
         NowTarget.transform.localPosition = new Vector3(NowTarget.transform.localPosition.x - 321,NowTarget.transform.localPosition.y,NowTarget.transform.localPosition.z);
 
@@ -91,7 +91,7 @@ public void NextScreen(){
 }
 /// <summary>
 /// Has no lower bound here; on screen 0 the shift is undone by the snap-back in Update because
-/// DrafToLeft refuses to go below index 0.
+/// DragToLeft refuses to go below index 0.
 /// </summary>
 public void PredScreen(){
         Debug.Log("Xm"+NowScreen);
@@ -102,7 +102,7 @@ public void PredScreen(){
 /// Sets arrow sprites per screen index; only indices 0 to 3 are handled, so any other NowScreen
 /// leaves the arrows as they were.
 /// </summary>
-private void chan(){
+private void UPArrows(){
     switch(NowScreen){
         case 0 :
             DownPred_btn();
@@ -125,7 +125,7 @@ private void chan(){
 
 private bool change;
 private bool next;
-private void DrafToRight(){
+private void DragToRight(){
         if(NowScreen < CountScreen ){
     // A drag of more than 320 units left of the start advances one screen; 321 from NextScreen
     // just passes this check.
@@ -139,7 +139,7 @@ private void DrafToRight(){
 
     }
 }
-private void DrafToLeft(){
+private void DragToLeft(){
         if(NowScreen > 0 ){
     if(startposition.x - NowTarget.transform.localPosition.x < -320){
          NowScreen--;
@@ -177,10 +177,10 @@ void Update() {
     screens[0].transform.localPosition = new Vector3(screens[1].transform.localPosition.x-640,screens[1].transform.localPosition.y,screens[1].transform.localPosition.z);
  }
 
-DrafToRight();
-DrafToLeft();
+DragToRight();
+DragToLeft();
 UPCircles();
-chan();
+UPArrows();
 
 // Halves the remaining gap each frame while not dragging, e.g. an offset of 200 becomes 100, then
 // 50; the exact float comparison only stops once the gap rounds away.
